@@ -1,0 +1,36 @@
+// Plain stand-in for the Unity engine's old networking layer, written from this game's calls.
+using System;
+
+namespace UnityEngine.Networking
+{
+    public class NetworkBehaviour : MonoBehaviour
+    {
+        public bool isLocalPlayer;
+        public bool hasAuthority;
+        public NetworkConnection connectionToClient;
+    }
+
+    public class NetworkConnection
+    {
+    }
+
+    public static class NetworkServer
+    {
+        public static bool SpawnWithClientAuthority(GameObject obj, NetworkConnection conn)
+        {
+            return false;
+        }
+    }
+
+    public class SyncVarAttribute : Attribute
+    {
+    }
+
+    public class ClientRpcAttribute : Attribute
+    {
+    }
+
+    public class CommandAttribute : Attribute
+    {
+    }
+}
