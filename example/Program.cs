@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using UnityEngine;
+using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
@@ -11,7 +12,7 @@ using Object = UnityEngine.Object;
 public static class Program
 {
     public static TextWriter output = Console.Out;
-    static Dictionary<Text, string> shown = new Dictionary<Text, string>();
+    static Dictionary<Text, string> shown = new();
 
     public static void Main()
     {
@@ -27,6 +28,7 @@ public static class Program
     {
         SceneManager.buildSettings["Menu"] = BuildMenu;
         SceneManager.buildSettings["Game"] = BuildGame;
+        SceneManager.buildSettings["Multiplayer"] = BuildMultiplayer;
         SceneManager.LoadScene("Menu");
         Frame();
     }
@@ -36,10 +38,7 @@ public static class Program
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 2 && words[0] == "press")
         {
-            foreach (Menu menu in Object.FindObjectsOfType<Menu>())
-            {
-                menu.LoadLevel(words[1]);
-            }
+            Array.ForEach(Object.FindObjectsOfType<Menu>(), menu => menu.LoadLevel(words[1]));
             Frame();
         }
         else if (words.Length == 3 && words[0] == "click")
@@ -56,9 +55,14 @@ public static class Program
                 Frame();
             }
         }
+        else if (words.Length == 2 && words[0] == "sync")
+        {
+            Array.ForEach(Object.FindObjectsOfType<MultiAttack>(), card => card.damage = int.Parse(words[1]));
+            Frame();
+        }
         else if (words.Length > 0)
         {
-            output.WriteLine("lines: press NAME | click X Y | wait SECONDS");
+            output.WriteLine("lines: press NAME | click X Y | wait SECONDS | sync N");
         }
     }
 
@@ -112,6 +116,17 @@ public static class Program
         deck.enemyCard = Card("EnemyCard", "Damage", typeof(Enemy));
         deck.enemeyHealCard = Card("EnemyCard", "Heal", typeof(Enemy));
         Engine.scene.AddRange(new[] { overText, gameManager, deck.playerTurn, deck.enemyTurn, deckObject });
+    }
+
+    static void BuildMultiplayer()
+    {
+        Show("scene Multiplayer");
+        GameObject player = new GameObject("Player", typeof(MultiDeck));
+        MultiDeck deck = player.GetComponent<MultiDeck>();
+        deck.isLocalPlayer = true;
+        deck.connectionToClient = new NetworkConnection();
+        deck.card = new GameObject("MultiCard", typeof(MultiAttack));
+        Engine.scene.AddRange(new[] { new GameObject("WinText", typeof(Text)), new GameObject("DmgText", typeof(Text)), player });
     }
 
     static GameObject PlayerCard(string value)

@@ -1,5 +1,6 @@
 // Plain stand-in for the Unity engine's old networking layer, written from this game's calls.
 using System;
+using System.Linq;
 
 namespace UnityEngine.Networking
 {
@@ -18,7 +19,11 @@ namespace UnityEngine.Networking
     {
         public static bool SpawnWithClientAuthority(GameObject obj, NetworkConnection conn)
         {
-            return false;
+            foreach (NetworkBehaviour behaviour in obj.components.OfType<NetworkBehaviour>())
+            {
+                behaviour.hasAuthority = conn != null;
+            }
+            return conn != null;
         }
     }
 

@@ -6,7 +6,7 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        public static Dictionary<string, Action> buildSettings = new Dictionary<string, Action>();
+        public static Dictionary<string, Action> buildSettings = new();
 
         public static void LoadScene(string sceneName)
         {

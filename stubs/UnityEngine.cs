@@ -27,8 +27,8 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        public List<Component> components = new List<Component>();
-        public List<GameObject> children = new List<GameObject>();
+        public List<Component> components = new();
+        public List<GameObject> children = new();
         public bool activeSelf = true;
 
         public GameObject(string name, params Type[] componentTypes)
@@ -98,10 +98,10 @@ namespace UnityEngine
 
     public static class Engine
     {
-        public static List<GameObject> scene = new List<GameObject>();
+        public static List<GameObject> scene = new();
         public static int frame;
-        internal static List<(MonoBehaviour behaviour, string method, int due)> invokes = new List<(MonoBehaviour, string, int)>();
-        internal static List<(GameObject obj, int due)> destroys = new List<(GameObject, int)>();
+        internal static List<(MonoBehaviour behaviour, string method, int due)> invokes = new();
+        internal static List<(GameObject obj, int due)> destroys = new();
         internal static string load;
 
         public static int Frames(float seconds) => (int)Math.Round(seconds / Time.deltaTime);
@@ -184,7 +184,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random random = new System.Random();
+        static System.Random random = new();
 
         public static void InitState(int seed) => random = new System.Random(seed);
 
@@ -211,7 +211,7 @@ namespace UnityEngine
 
     public class Camera
     {
-        public static Camera main = new Camera();
+        public static Camera main = new();
 
         public Ray ScreenPointToRay(Vector3 position) => new Ray { origin = position, direction = new Vector3(0, 0, 1) };
     }

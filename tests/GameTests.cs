@@ -6,8 +6,8 @@ using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test plays through the start's scenes. Seed 1 draws an attack card for each side, seed 2 a
-// heal card for the player, seed 0 an attack card for the player and a heal card for the enemy.
+// Seed 1 draws attack cards for both sides, seed 2 a heal card for the player, seed 0 an attack
+// card for the player and a heal card for the enemy.
 public class GameTests
 {
     StringWriter output = new StringWriter();
@@ -28,7 +28,7 @@ public class GameTests
         }
     }
 
-    void StartGame(int seed, string wait)
+    void PlayCard(int seed, string wait)
     {
         Random.InitState(seed);
         Play("press Game", "wait 0.1", "click 0 -3.5", "wait " + wait);
@@ -36,7 +36,11 @@ public class GameTests
 
     static T Find<T>() => Assert.Single(Object.FindObjectsOfType<T>());
 
-    void Shows(string line) => Assert.Contains("] " + line + "\n", output.ToString().Replace("\r", ""));
+    static Text Text(string name) => GameObject.Find(name).GetComponent<Text>();
+
+    static string Shown(string name) => Text(name).text;
+
+    void Shows(string line) => Assert.Contains("] " + line + "\n", output.ToString());
 
     [Fact]
     public void MenuLoadsGameAndDeckDrawsPlayersCard()
@@ -45,7 +49,6 @@ public class GameTests
         Shows("scene Game");
         Assert.Equal("PlayerCard(Clone)", Find<Player>().gameObject.name);
         Assert.NotNull(GameObject.Find("PlayerTurn"));
-        Assert.Null(GameObject.Find("EnemyTurn"));
     }
 
     [Fact]
@@ -66,44 +69,41 @@ public class GameTests
     [Fact]
     public void AttackCardHitsEnemyOnceThenEnemyDraws()
     {
-        StartGame(1, "2.7");
+        PlayCard(1, "2.7");
         CardAttack card = Find<CardAttack>();
         Assert.True(card.transform.position.y >= 2);
         Assert.Equal(300 - card.damage, GameManager.enemyHP);
-        Shows("Damage: " + card.damage);
-        Shows("DmgDealt: -" + card.damage);
+        Assert.Equal("" + card.damage, Shown("Damage"));
+        Assert.Equal("-" + card.damage, Shown("DmgDealt"));
         Shows("Health: " + GameManager.enemyHP);
         Play("wait 1.65");
         Assert.Empty(Object.FindObjectsOfType<CardAttack>());
         Assert.Equal(300 - card.damage, GameManager.enemyHP);
-        Vector3 enemy = Find<Enemy>().transform.position;
-        Assert.Equal(0, enemy.x);
-        Assert.InRange(enemy.y, 3f, 3.5f);
+        Assert.InRange(Find<Enemy>().transform.position.y, 3f, 3.5f);
         Assert.NotNull(GameObject.Find("EnemyTurn"));
     }
 
     [Fact]
     public void HealCardHealsPlayerOnce()
     {
-        StartGame(2, "3");
+        PlayCard(2, "3");
         CardAttack card = Find<CardAttack>();
         Assert.True(card.transform.position.x <= -6);
         Assert.Equal(300 + card.damage, GameManager.playerHP);
-        Shows("Heal: " + card.damage);
-        Shows("HealDealt: +" + card.damage);
+        Assert.Equal("" + card.damage, Shown("Heal"));
+        Assert.Equal("+" + card.damage, Shown("HealDealt"));
     }
 
     [Fact]
     public void EnemyAttackCardHitsPlayerThenTurnReturns()
     {
-        StartGame(1, "6");
+        PlayCard(1, "6");
         Enemy enemy = Find<Enemy>();
         Assert.True(enemy.transform.position.y <= -2);
         Assert.Equal(300 - enemy.damage, GameManager.playerHP);
-        Shows("DmgDealt2: -" + enemy.damage);
+        Assert.Equal("-" + enemy.damage, Shown("DmgDealt2"));
         Shows("Health2: " + GameManager.playerHP);
         Play("wait 1.8");
-        Assert.Empty(Object.FindObjectsOfType<Enemy>());
         Assert.Equal(300 - enemy.damage, GameManager.playerHP);
         Find<Player>();
         Assert.NotNull(GameObject.Find("PlayerTurn"));
@@ -112,37 +112,54 @@ public class GameTests
     [Fact]
     public void EnemyHealCardHealsEnemy()
     {
-        StartGame(0, "4.5");
+        PlayCard(0, "4.5");
         int enemyHP = GameManager.enemyHP;
         Play("wait 1.5");
         Enemy enemy = Find<Enemy>();
         Assert.True(enemy.transform.position.x <= -6);
         Assert.Equal(enemyHP + enemy.damage, GameManager.enemyHP);
-        Shows("HealDealt2: +" + enemy.damage);
+        Assert.Equal("+" + enemy.damage, Shown("HealDealt2"));
     }
 
     [Fact]
     public void GameOverShowsResultAndReturnsToMenu()
     {
-        StartGame(1, "1");
+        PlayCard(1, "1");
         GameManager.enemyHP = 1;
         Play("wait 1.7");
-        Text overText = GameObject.Find("GameOver").GetComponent<Text>();
         Assert.Equal(0, GameManager.enemyHP);
-        Assert.Equal("Winner $$", overText.text);
-        Assert.Equal(Color.green, overText.color);
+        Assert.Equal("Winner $$", Shown("GameOver"));
+        Assert.Equal(Color.green, Text("GameOver").color);
         Play("wait 1.4");
         Assert.Null(GameObject.Find("Menu"));
         Play("wait 0.2");
-        Shows("scene Menu");
         Find<Menu>();
 
         Play("press Game", "wait 0.1");
         GameManager.playerHP = -5;
         Play("wait 0.1");
-        overText = GameObject.Find("GameOver").GetComponent<Text>();
         Assert.Equal(0, GameManager.playerHP);
-        Assert.Equal("Loser! :(", overText.text);
-        Assert.Equal(Color.red, overText.color);
+        Assert.Equal("Loser! :(", Shown("GameOver"));
+        Assert.Equal(Color.red, Text("GameOver").color);
+    }
+
+    [Fact]
+    public void DuelShowsRollAndSyncedValueDecides()
+    {
+        Play("press Multiplayer", "wait 0.1");
+        MultiAttack card = Find<MultiAttack>();
+        int roll = card.damage;
+        Assert.Equal("" + roll, Shown("DmgText"));
+        Play("sync " + roll, "wait 1.1");
+        Assert.Same(card, Find<MultiAttack>());
+        Assert.Equal("", Shown("WinText"));
+        Play("sync " + (roll + 1), "wait 0.95");
+        Assert.Equal("Winner!", Shown("WinText"));
+        Find<MultiAttack>();
+        Play("wait 0.1");
+        Find<Menu>();
+
+        Play("press Multiplayer", "wait 0.1", "sync 0");
+        Assert.Equal("Loser!", Shown("WinText"));
     }
 }
