@@ -10,6 +10,8 @@ public class GameManager : MonoBehaviour
     {
         enemyHP = 300;
         playerHP = 300;
+        FlipOnClick.myTurn = true;
+        FlipOnClick.enemyTurn = false;
     }
 
     // Update is called once per frame

@@ -16,8 +16,6 @@ public class GameTests
     {
         Program.output = output;
         Program.Open();
-        FlipOnClick.myTurn = true;
-        FlipOnClick.enemyTurn = false;
     }
 
     void Play(params string[] lines)
@@ -141,6 +139,15 @@ public class GameTests
         Assert.Equal(0, GameManager.playerHP);
         Assert.Equal("Loser! :(", Shown("GameOver"));
         Assert.Equal(Color.red, Text("GameOver").color);
+    }
+
+    [Fact]
+    public void NewGameAfterWinDrawsPlayersCard()
+    {
+        PlayCard(1, "1");
+        GameManager.enemyHP = 1;
+        Play("wait 3.5", "press Game", "wait 0.1");
+        Assert.Equal("PlayerCard(Clone)", Find<Player>().gameObject.name);
     }
 
     [Fact]
