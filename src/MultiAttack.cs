@@ -42,9 +42,15 @@ public class MultiAttack : NetworkBehaviour
             Invoke("LoadScene", 1f);
         }
 
-        // ClientRpc calls are meant to be made on the server; this one is issued every frame.
-        RpcDamage(damage);
+        // A ClientRpc runs only when the server calls it, so the owner asks the server every frame
+        // to send the server's value.
+        CmdDamage();
         
+    }
+    [Command]
+    void CmdDamage()
+    {
+        RpcDamage(damage);
     }
     [ClientRpc]
     void RpcDamage(int varDmg)
